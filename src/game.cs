@@ -1,0 +1,165 @@
+[System.Serializable]
+public class game : UnityEngine.MonoBehaviour {
+
+    [System.NonSerialized]
+    public static int redObj;
+
+    [System.NonSerialized]
+    public static int greenObj;
+
+    [System.NonSerialized]
+    public static int yellowObj;
+
+    [System.NonSerialized]
+    public static bool levelClear;
+
+    public bool    showClear;
+
+    public UnityEngine.GameObject  goCleared;
+
+    public UnityEngine.GameObject  goMain;
+
+    public UnityEngine.Texture2D   LevelText;
+
+    public virtual void Update()
+    {
+        // Checked every frame, so once all counts reach zero levelComplete runs again each frame
+        // while the level stays loaded.
+        if (redObj == 0 &&
+            greenObj == 0 &&
+                yellowObj == 0)
+                    levelComplete();
+    }
+
+    public virtual void Start()
+    {
+        // Undoes the pause from levelComplete when a scene is reloaded.
+        UnityEngine.Time.timeScale = 1;
+    }
+
+    public virtual void OnGUI()
+    {
+
+        // Centres the texture: a 200-pixel-wide image on an 800-pixel screen starts at x = 300.
+        if (showClear == true)
+            UnityEngine.GUI.Label(new UnityEngine.Rect(UnityEngine.Screen.width * 0.5f - this.LevelText.width / 2, UnityEngine.Screen.height * 0.5f - this.LevelText.height / 2, ((float)this.LevelText.width), ((float)this.LevelText.height)), this.LevelText);
+    }
+
+    /// <summary>
+    /// Counts are static and only set here for scenes 1 to 10; any other scene keeps the previous
+    /// values.
+    /// </summary>
+    public virtual void OnLevelWasLoaded(int level)
+    {
+        if (level == 1)
+        {
+            // Level 1 starts with no red objects.
+            game.redObj=0;
+            
+            game.greenObj=1;
+            
+            game.yellowObj=1;
+        }
+        if (level == 2)
+        {
+            game.redObj=1;
+            
+            game.greenObj=1;
+            
+            game.yellowObj=2;
+        }
+        if (level == 3)
+        {
+            game.redObj=2;
+            
+            game.greenObj=2;
+            
+            game.yellowObj=2;
+        }
+        if (level == 4)
+        {
+            game.redObj=3;
+            
+            game.greenObj=3;
+            
+            game.yellowObj=2;
+        }
+        if (level == 5)
+        {
+            game.redObj=4;
+            
+            game.greenObj=2;
+            
+            game.yellowObj=3;
+        }
+        if (level == 6)
+        {
+            game.redObj=5;
+            
+            game.greenObj=3;
+            
+            game.yellowObj=3;
+        }
+        if (level == 7)
+        {
+            game.redObj=5;
+            
+            game.greenObj=3;
+            
+            game.yellowObj=4;
+        }
+        if (level == 8)
+        {
+            game.redObj=5;
+            
+            game.greenObj=3;
+            
+            game.yellowObj=5;
+        }
+        if (level == 9)
+        {
+            game.redObj=6;
+            
+            game.greenObj=3;
+            
+            game.yellowObj=5;
+        }
+        if (level == 10)
+        {
+            game.redObj=6;
+            
+            game.greenObj=5;
+            
+            game.yellowObj=5;
+        }
+    }
+
+    public virtual void levelComplete()
+    {
+        // Saves the build index after the current scene as unlocked, so finishing scene 3 stores
+        // 4; scene 0 is the menu.
+        int num = UnityEngine.Application.loadedLevel+1;
+        UnityEngine.PlayerPrefs.SetInt("Unlocker", num);
+        UnityEngine.Time.timeScale = 0;
+        // Scenes 1 to 10 are levels, so finishing scene 10 gives 11 and goes back to the menu
+        // instead of showing the cleared panel.
+        if (num < 11)
+        {
+            NGUITools.SetActive(this.goCleared, true);
+            NGUITools.SetActive(this.goMain, false);
+        }
+        else
+        {
+            // Play resumes before loading the menu, since the time scale is static and the menu
+            // would otherwise stay paused.
+            UnityEngine.Time.timeScale = 1;
+            UnityEngine.Application.LoadLevel(0);
+        }
+    }
+
+    public virtual void Main()
+    {
+    }
+
+    public game() {}
+}
