@@ -5,6 +5,20 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 public class GameTests {
+	// Loads a scene as the example does, with no progress saved and no input held.
+	static void Open(int level) {
+		PlayerPrefs.DeleteAll();
+		Input.axes.Clear();
+		Input.keys.Clear();
+		Time.timeScale = 1;
+		Engine.build = Host.Build;
+		Engine.Load(level);
+	}
+
+	static T Get<T>(string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }
+
+	static void Do(params string[] commands) { foreach (var c in commands) Host.Do(c); }
+
 	[Fact]
 	public void PauseButtonTogglesTime() {
 		Time.timeScale = 1;
@@ -14,5 +28,19 @@ public class GameTests {
 		Assert.Equal(0, Time.timeScale);
 		button.SendMessage("OnClick");
 		Assert.Equal(1, Time.timeScale);
+	}
+
+	[Fact]
+	public void LevelSelectOpensOnlyUnlockedLevels() {
+		Open(0);
+		Do("frames 1");
+		Assert.Equal("1", Get<UILabel>("Level1Label").text);
+		Assert.Equal("", Get<UILabel>("Level2Label").text);
+		Assert.Equal("Level Locked 1", Get<UISprite>("Level2Label").spriteName);
+		Do("send Level2 OnClick");
+		Assert.Equal(0, Application.loadedLevel);
+		Do("send Level1 OnClick");
+		Assert.Equal(1, Application.loadedLevel);
+		Assert.Equal((0, 1, 1), (game.redObj, game.greenObj, game.yellowObj));
 	}
 }
