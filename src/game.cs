@@ -33,8 +33,9 @@ public class game : UnityEngine.MonoBehaviour {
 
     public virtual void Start()
     {
-        // Undoes the pause from levelComplete when a scene is reloaded.
+        // Undoes the pause and the clear from levelComplete when a scene is loaded again.
         UnityEngine.Time.timeScale = 1;
+        levelClear = false;
     }
 
     public virtual void OnGUI()
@@ -140,6 +141,7 @@ public class game : UnityEngine.MonoBehaviour {
         // 4; scene 0 is the menu.
         int num = UnityEngine.Application.loadedLevel+1;
         UnityEngine.PlayerPrefs.SetInt("Unlocker", num);
+        levelClear = true;
         UnityEngine.Time.timeScale = 0;
         // Scenes 1 to 10 are levels, so finishing scene 10 gives 11 and goes back to the menu
         // instead of showing the cleared panel.

@@ -43,4 +43,31 @@ public class GameTests {
 		Assert.Equal(1, Application.loadedLevel);
 		Assert.Equal((0, 1, 1), (game.redObj, game.greenObj, game.yellowObj));
 	}
+
+	[Fact]
+	public void ClearingALevelStopsItAndContinueDrivesTheNext() {
+		Open(1);
+		Do("enter crateZone crate1", "enter blockZone block1");
+		Assert.True(game.levelClear);
+		Assert.Equal(2, PlayerPrefs.GetInt("Unlocker"));
+		Assert.Equal(0, Time.timeScale);
+		Assert.NotNull(GameObject.Find("goCleared"));
+		Assert.Null(GameObject.Find("goMain"));
+		Time.timeScale = 1;
+		Do("axis Vertical 1");
+		Assert.Equal(0, Get<WheelCollider>("leftWheel").motorTorque);
+		Do("send btnContinue OnClick", "frames 1");
+		Assert.Equal(2, Application.loadedLevel);
+		Assert.Equal(600, Get<WheelCollider>("leftWheel").motorTorque);
+	}
+
+	[Fact]
+	public void ClearingTheLastLevelReturnsToTheRunningMenu() {
+		Open(10);
+		game.redObj = game.greenObj = game.yellowObj = 0;
+		Do("frames 1");
+		Assert.Equal(0, Application.loadedLevel);
+		Assert.Equal(1, Time.timeScale);
+		Assert.Equal(11, PlayerPrefs.GetInt("Unlocker"));
+	}
 }
