@@ -149,7 +149,6 @@ public static class Host {
 		var lines = new List<string> { $"scene {Application.loadedLevel}, time scale {Time.timeScale}, Unlocker {PlayerPrefs.GetInt("Unlocker")}, red {game.redObj} green {game.greenObj} yellow {game.yellowObj}" };
 		foreach (var g in Engine.scene.Where(o => o.activeInHierarchy)) {
 			foreach (var c in g.GetComponents<Component>()) {
-				var at = c.transform.position;
 				lines.Add(c switch {
 					UILabel label => $"{g.name} \"{label.text}\"",
 					UISprite sprite => $"{g.name} sprite \"{sprite.spriteName}\"",
@@ -157,9 +156,9 @@ public static class Host {
 					drive d => $"BLW angle {d.BLW.localEulerAngles.y}, BRW angle {d.BRW.localEulerAngles.y}, vertical speed {d.rigidbody.velocity.y:0.####}",
 					fork f => $"forks {f.transform.localPosition.y:0.####}, ext {f.ext.transform.localPosition.y:0.####}",
 					piston or piston2 => $"{g.name} angles {c.transform.localEulerAngles}",
-					bord => $"{g.name} at {at}",
+					bord => $"{g.name} at {c.transform.position}",
 					trigger t => $"{g.name} count {t.objectNo}, " + (t.renderer.enabled ? "shows" : "hidden"),
-					Collider when g.tag != "Untagged" => $"{g.name} at {at}" + (g.transform.parent.parent == null ? "" : " on the " + g.transform.parent.parent.gameObject.name),
+					Collider when g.tag != "Untagged" => $"{g.name} at {c.transform.position}" + (g.transform.parent.parent == null ? "" : " on the " + g.transform.parent.parent.gameObject.name),
 					game m => $"HUD {(m.goMain.activeInHierarchy ? "shows" : "hidden")}, cleared panel {(m.goCleared.activeInHierarchy ? "shows" : "hidden")}",
 					_ => null
 				});
