@@ -138,9 +138,10 @@ public class game : UnityEngine.MonoBehaviour {
     public virtual void levelComplete()
     {
         // Saves the build index after the current scene as unlocked, so finishing scene 3 stores
-        // 4; scene 0 is the menu.
+        // 4, unless a higher level is already unlocked; scene 0 is the menu.
         int num = UnityEngine.Application.loadedLevel+1;
-        UnityEngine.PlayerPrefs.SetInt("Unlocker", num);
+        if (num > UnityEngine.PlayerPrefs.GetInt("Unlocker"))
+            UnityEngine.PlayerPrefs.SetInt("Unlocker", num);
         levelClear = true;
         UnityEngine.Time.timeScale = 0;
         // Scenes 1 to 10 are levels, so finishing scene 10 gives 11 and goes back to the menu

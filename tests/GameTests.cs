@@ -59,6 +59,10 @@ public class GameTests {
 		Do("send btnContinue OnClick", "frames 1");
 		Assert.Equal(2, Application.loadedLevel);
 		Assert.Equal(600, Get<WheelCollider>("leftWheel").motorTorque);
+		PlayerPrefs.SetInt("Unlocker", 6);
+		game.redObj = game.greenObj = game.yellowObj = 0;
+		Do("frames 1");
+		Assert.Equal(6, PlayerPrefs.GetInt("Unlocker"));
 	}
 
 	[Fact]
