@@ -1,16 +1,12 @@
 [System.Serializable]
 public class game : UnityEngine.MonoBehaviour {
 
-    [System.NonSerialized]
     public static int redObj;
 
-    [System.NonSerialized]
     public static int greenObj;
 
-    [System.NonSerialized]
     public static int yellowObj;
 
-    [System.NonSerialized]
     public static bool levelClear;
 
     public bool    showClear;
@@ -21,7 +17,7 @@ public class game : UnityEngine.MonoBehaviour {
 
     public UnityEngine.Texture2D   LevelText;
 
-    public virtual void Update()
+    public void Update()
     {
         // Checked every frame, so once all counts reach zero levelComplete runs again each frame
         // while the level stays loaded.
@@ -31,26 +27,26 @@ public class game : UnityEngine.MonoBehaviour {
                     levelComplete();
     }
 
-    public virtual void Start()
+    public void Start()
     {
         // Undoes the pause and the clear from levelComplete when a scene is loaded again.
         UnityEngine.Time.timeScale = 1;
         levelClear = false;
     }
 
-    public virtual void OnGUI()
+    public void OnGUI()
     {
 
         // Centres the texture: a 200-pixel-wide image on an 800-pixel screen starts at x = 300.
         if (showClear == true)
-            UnityEngine.GUI.Label(new UnityEngine.Rect(UnityEngine.Screen.width * 0.5f - this.LevelText.width / 2, UnityEngine.Screen.height * 0.5f - this.LevelText.height / 2, ((float)this.LevelText.width), ((float)this.LevelText.height)), this.LevelText);
+            UnityEngine.GUI.Label(new UnityEngine.Rect(UnityEngine.Screen.width * 0.5f - LevelText.width / 2, UnityEngine.Screen.height * 0.5f - LevelText.height / 2, LevelText.width, LevelText.height), LevelText);
     }
 
     /// <summary>
     /// Counts are static and only set here for scenes 1 to 10; any other scene keeps the previous
     /// values.
     /// </summary>
-    public virtual void OnLevelWasLoaded(int level)
+    public void OnLevelWasLoaded(int level)
     {
         if (level == 1)
         {
@@ -135,21 +131,21 @@ public class game : UnityEngine.MonoBehaviour {
         }
     }
 
-    public virtual void levelComplete()
+    public void levelComplete()
     {
         // Saves the build index after the current scene as unlocked, so finishing scene 3 stores
         // 4, unless a higher level is already unlocked; scene 0 is the menu.
-        int num = UnityEngine.Application.loadedLevel+1;
-        if (num > UnityEngine.PlayerPrefs.GetInt("Unlocker"))
-            UnityEngine.PlayerPrefs.SetInt("Unlocker", num);
+        int nextLevel = UnityEngine.Application.loadedLevel+1;
+        if (nextLevel > UnityEngine.PlayerPrefs.GetInt("Unlocker"))
+            UnityEngine.PlayerPrefs.SetInt("Unlocker", nextLevel);
         levelClear = true;
         UnityEngine.Time.timeScale = 0;
         // Scenes 1 to 10 are levels, so finishing scene 10 gives 11 and goes back to the menu
         // instead of showing the cleared panel.
-        if (num < 11)
+        if (nextLevel < 11)
         {
-            NGUITools.SetActive(this.goCleared, true);
-            NGUITools.SetActive(this.goMain, false);
+            NGUITools.SetActive(goCleared, true);
+            NGUITools.SetActive(goMain, false);
         }
         else
         {
@@ -159,10 +155,4 @@ public class game : UnityEngine.MonoBehaviour {
             UnityEngine.Application.LoadLevel(0);
         }
     }
-
-    public virtual void Main()
-    {
-    }
-
-    public game() {}
 }
