@@ -6,7 +6,7 @@ public class trigger : MonoBehaviour {
 public int objectNo;
 public string type;
 
-public MonoBehaviour lblD;
+public UILabel lblD;
 public GameObject lblGO;
 
 public void Start () {
@@ -46,10 +46,10 @@ public void OnTriggerEnter (Collider col) {
 }
 
 public IEnumerator Delivered() {
-((UILabel)lblD).text = "Delivered!";
+lblD.text = "Delivered!";
 // The label clears after one second of scaled time.
 yield return new WaitForSeconds(1);
-((UILabel)lblD).text = string.Empty;
+lblD.text = string.Empty;
 }
 
 public void Update () {
