@@ -14,16 +14,16 @@ public void Update () {
 	// Levels above Unlocked show the locked sprite and no number.
 	if(Unlocked < levelNo)
 		{
-		UILabel LabelGO = gameObject.GetComponentInChildren<UILabel>();
-		UISprite ButtonGO = gameObject.GetComponentInChildren<UISprite>();
+		UILabel label = gameObject.GetComponentInChildren<UILabel>();
+		UISprite sprite = gameObject.GetComponentInChildren<UISprite>();
 
-		LabelGO.text = string.Empty;
-		ButtonGO.spriteName = "Level Locked 1";
+		label.text = string.Empty;
+		sprite.spriteName = "Level Locked 1";
 		}
 	else
 		{
-		UILabel LabelGO1 = gameObject.GetComponentInChildren<UILabel>();
-		LabelGO1.text = "" + levelNo;
+		UILabel label = gameObject.GetComponentInChildren<UILabel>();
+		label.text = "" + levelNo;
 		}
 }
 

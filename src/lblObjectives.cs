@@ -10,22 +10,22 @@ public int Amount;
 /// unchanged.
 /// </summary>
 public void Update () {
-UILabel labelGO = gameObject.GetComponent<UILabel>();
+UILabel label = gameObject.GetComponent<UILabel>();
 
 if(objType=="Red")
 	{
 	Amount = game.redObj;
-	labelGO.text = "= "+ Amount;
+	label.text = "= "+ Amount;
 	}
  if(objType=="Green")
  	{
 	Amount = game.greenObj;
-	labelGO.text = "= "+ Amount;
+	label.text = "= "+ Amount;
 	}
  if(objType=="Yellow")
  	{
 	Amount = game.yellowObj;
-	labelGO.text = "= "+ Amount;
+	label.text = "= "+ Amount;
 	}
 }
 }
